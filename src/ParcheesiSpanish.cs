@@ -237,7 +237,7 @@ public class ParcheesiSpanish : GameManager
             {
                 if (num == GameManager.toMoveOut && CanStart(currentPlayer))
                 {
-                    bool hit = GetPiece(ways[currentPlayer][0], isEnemy: false) != null;
+                    bool hit = GetPiece(ways[currentPlayer][0], everyColor: false) != null;
                     allPieces[currentPlayer, i].SetCheck(showCheck: true, hit, show: true, end: false, next: false);
                 }
                 continue;
@@ -517,7 +517,7 @@ public class ParcheesiSpanish : GameManager
     {
         if (s.isBlockade)
         {
-            Piece piece = GetPiece(s, isEnemy: false);
+            Piece piece = GetPiece(s, everyColor: false);
             piece.SetSpace(GetFreeBase(piece.GetColor()), 1f, 1.5f);
             piece.SetProgress(0f);
             HUD.instance.ShowInfo(17, GameManager.colors[currentPlayer]);

@@ -1,0 +1,17 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class LanguagePackTests
+{
+    [Fact]
+    public void ShippedPackGivesItsEnglishTextAndAnUnknownIdComesBack()
+    {
+        LanguagePack.Create(new MemoryStream(Resources.Load<TextAsset>("gameTexts").bytes), 0);
+
+        Assert.Equal("Loading...", LanguagePack.GetTranslatedString("TID_LOADING"));
+        Assert.Equal("TID_NOT_IN_PACK", LanguagePack.GetTranslatedString("TID_NOT_IN_PACK"));
+    }
+}
