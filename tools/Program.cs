@@ -62,6 +62,8 @@ var texts = new (string id, string text)[]
     ("TID_SETUP_CAPTURE_BONUSMOVE_TOOLTIP", "A capture lets the capturing piece move 20 more squares."),
     ("TID_SETUP_FINISH_BONUSMOVE", "Finish bonus move"),
     ("TID_SETUP_FINISH_BONUSMOVE_TOOLTIP", "A piece reaching the goal gives a move of 10 squares."),
+    ("TID_SETUP_HUMAN", "Human"),
+    ("TID_SETUP_CPU", "Computer"),
     ("TID_SETUP_ON", "On"),
     ("TID_SETUP_OFF", "Off"),
     ("TID_TOMENU_TEXT", "Leave the game for the menu?"),

@@ -74,6 +74,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         public T GetComponentInChildren<T>() => Engine.Tree(this).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 
