@@ -19,6 +19,11 @@ public static partial class Scenes
         Engine.RegisterScene("Splash", BuildSplash);
         Engine.RegisterScene("Menu", BuildMenu);
         Engine.RegisterScene("Loading", BuildLoading);
+        foreach (string game in GameSelect.games)
+        {
+            Type rules = typeof(GameManager).Assembly.GetType(game);
+            if (rules != null) Engine.RegisterScene(game, () => BuildGame(rules));
+        }
     }
 
     /// <summary>Steps the frames of that many simulated seconds.</summary>

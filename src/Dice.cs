@@ -63,7 +63,7 @@ public class Dice : MonoBehaviour
 				checkmark[i].gameObject.SetActive(false);
 				readyMark[i].SetActive(true);
 				if (debug[i]!=null) {
-					debug[i].SetActive(false);
+					debug[i].SetActive(showDebug);
 				}
 			}
 		} else {
@@ -91,6 +91,7 @@ public class Dice : MonoBehaviour
 			{
 				rolls[0]=GameManager.toMoveOut;
 			}
+			if (showDebug) rolls[i]=nextRoll[i];
 			checkmark[i].gameObject.SetActive(false);
 			readyMark[i].SetActive(false);
 			if (debug[i]!=null) {
