@@ -13,7 +13,7 @@ public static partial class Scenes
 
     private static void BuildGame(Type rules)
     {
-        Node("Main Camera", null).AddComponent<Camera>();
+        Node("MainCamera", null).AddComponent<Camera>();
 
         var game = (GameManager)Node(rules.Name, null).AddComponent(rules);
         game.gameObject.AddComponent<AudioSource>();

@@ -9,6 +9,8 @@ public class GameTests
     [InlineData("SorryGerman", false)]
     [InlineData("ParcheesiSpanish", true)]
     [InlineData("ParcheesiSpanish", false)]
+    [InlineData("LudoClassic", true)]
+    [InlineData("LudoIndian", false)]
     public void AWholeGameOfComputerSeatsEndsWithEverySeatRankedThenRestartsOrExits(string variant, bool longGame)
     {
         Game.Start(variant, longGame, humans: 0);

@@ -131,4 +131,45 @@ public class RulesTests
         Assert.Equal(new[] { 0, 2, 1 }, GameManager.scoreboard);
         Assert.True(Session.Shown("ResultPanel"));
     }
+
+    [Fact]
+    public void LudoClassicLeavesOnlyOnASixCapturesToTheBaseAndReachesTheGoalByExactCount()
+    {
+        Game.Start("LudoClassic", true, humans: 4, players: 2);
+        Game.Place(0, 0, Game.Way(0, 5));
+        Game.Roll(5);
+        Assert.Equal(new[] { true, false, false, false }, Game.Marked(0));
+        Game.Roll(6);
+        Assert.Equal(new[] { true, true, true, true }, Game.Marked(0));
+
+        Game.Place(2, 0, Game.Way(0, 8));
+        Game.Roll(3);
+        Game.Move(0, 0);
+        Assert.True(Game.InBase(2, 0));
+        Assert.Equal(0f, Game.Piece(2, 0).GetProgress());
+
+        Scenes.Run(5f);
+        Game.Roll(1);
+        Scenes.Run(5f);
+        Game.Place(0, 0, Game.Way(0, 53));
+        Game.Place(0, 1, Game.Way(0, 20));
+        Game.Roll(4);
+        Assert.Equal(new[] { false, true, false, false }, Game.Marked(0));
+        Game.Roll(3);
+        Game.Move(0, 0);
+        Assert.True(Game.AtEnd(0, 0));
+        Assert.Equal(0.25f, Game.Piece(0, 0).GetProgress());
+    }
+
+    [Fact]
+    public void LudoIndianCapturesNothingOnASafeSquare()
+    {
+        Game.Start("LudoIndian", true, humans: 4, players: 2);
+        Game.Place(0, 0, Game.Way(0, 5));
+        Game.Place(2, 0, Game.Way(0, 8));
+        Game.Roll(3, 1);
+        Game.Move(0, 0);
+        Assert.Same(Game.Way(0, 8), Game.Piece(2, 0).GetSpace());
+        Assert.Same(Game.Way(0, 8), Game.Piece(0, 0).GetSpace());
+    }
 }
