@@ -93,8 +93,8 @@ public class Piece : MonoBehaviour
 	}
 	private void OnMouseDown()
 	{
-		// Paused, not a human's turn, or not a piece that may move.
-		if (Time.timeScale==0f||!GameManager.instance.IsHuman()||!check)
+		// Paused, not a piece that may move, or not a human's turn.
+		if (Time.timeScale==0f||!check||!GameManager.instance.IsHuman())
 		{
 			return;
 		}
