@@ -43,9 +43,9 @@ public static partial class Scenes
     private static T Add<T>(string name, Transform parent, bool active = true) where T : Component =>
         Node(name, parent, active).AddComponent<T>();
 
-    private static Text Label(string name, Transform parent, string stringID = null, bool active = true)
+    private static Text Label(string name, Transform parent, string stringID = null)
     {
-        Text text = Add<Text>(name, parent, active);
+        Text text = Add<Text>(name, parent);
         if (stringID != null) text.gameObject.AddComponent<SetLabelText>().stringID = stringID;
         return text;
     }
@@ -61,7 +61,7 @@ public static partial class Scenes
     private static T Panel<T>(string name, Transform parent) where T : Component
     {
         GameObject panel = Node(name, parent, false);
-        if (typeof(T) != typeof(GenericPanel)) panel.AddComponent<GenericPanel>();
+        if (!typeof(GenericPanel).IsAssignableFrom(typeof(T))) panel.AddComponent<GenericPanel>();
         return panel.AddComponent<T>();
     }
 

@@ -25,8 +25,6 @@ namespace UnityEngine
         public static Vector3 operator *(float d, Vector3 a) => a * d;
 
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
-
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
     public struct Vector2
@@ -174,9 +172,9 @@ namespace UnityEngine
 
         public T Call<T>(string methodName)
         {
+            if (className != "java.util.Locale" || methodName != "getCountry") return default;
             string culture = CultureInfo.CurrentCulture.Name;
             int dash = culture.LastIndexOf('-');
-            if (className != "java.util.Locale" || methodName != "getCountry") return default;
             return (T)(object)(dash < 0 ? "" : culture.Substring(dash + 1));
         }
     }

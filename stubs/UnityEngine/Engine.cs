@@ -24,9 +24,6 @@ namespace UnityEngine
 
         public static bool QuitRequested { get; internal set; }
 
-        /// <summary>Called after a scene's objects got Awake and OnEnable.</summary>
-        public static event Action<string> SceneLoaded;
-
         /// <summary>The scene files' part: a builder creates the objects of that scene.</summary>
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
 
@@ -126,8 +123,16 @@ namespace UnityEngine
                     }
                 }
             }
+            EndStoppedCoroutines();
+        }
+
+        /// <summary>A coroutine ends when its object is deactivated or destroyed.</summary>
+        private static bool Stopped(Coroutine c) => !c.owner.gameObject.activeInHierarchy || c.owner.destroyed;
+
+        private static void EndStoppedCoroutines()
+        {
             foreach (Coroutine c in coroutines)
-                if (!c.owner.gameObject.activeInHierarchy || c.owner.destroyed) c.done = true;
+                if (Stopped(c)) c.done = true;
         }
 
         private static bool ShouldRun(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
@@ -176,7 +181,7 @@ namespace UnityEngine
                 WaitForSecondsRealtime w => Time.realClock + w.seconds,
                 _ => double.MinValue,
             };
-            if (!c.owner.gameObject.activeInHierarchy || c.owner.destroyed) c.done = true;
+            if (Stopped(c)) c.done = true;
         }
 
         /// <summary>Ends the scene: all but the kept objects are destroyed, then the scene's builder
@@ -198,7 +203,6 @@ namespace UnityEngine
                 building = false;
             }
             foreach (GameObject r in roots.Skip(first).ToList()) Sync(r);
-            SceneLoaded?.Invoke(name);
         }
 
         internal static void Destroy(Object obj)
@@ -223,8 +227,7 @@ namespace UnityEngine
             if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
             roots.Remove(g);
             kept.Remove(g);
-            foreach (Coroutine k in coroutines)
-                if (k.owner.destroyed) k.done = true;
+            EndStoppedCoroutines();
         }
 
         /// <summary>Copies the whole hierarchy, each component a new instance with the fields the
