@@ -83,22 +83,7 @@ public class RulesTests
         Game.Roll(6);
         Assert.Equal(new[] { false, true, true, true }, Game.Marked(0));
 
-        Game.Place(2, 0, Game.Way(0, 8));
-        Game.Roll(3);
-        Game.Move(0, 0);
-        Assert.True(Game.InBase(2, 0));
-        Assert.Equal(0f, Game.Piece(2, 0).GetProgress());
-
-        Scenes.Run(5f);
-        Game.Roll(1);
-        Scenes.Run(5f);
-        Game.Place(0, 0, Game.Way(0, 41));
-        Game.Place(0, 1, Game.Way(0, 20));
-        Game.Roll(3);
-        Assert.Equal(new[] { false, true, false, false }, Game.Marked(0));
-        Game.Roll(2);
-        Game.Move(0, 0);
-        Assert.True(Game.AtEnd(0, 0));
+        CapturesToTheBaseAndReachesTheEndOnlyByExactCount(41, 2);
     }
 
     [Fact]
@@ -142,23 +127,7 @@ public class RulesTests
         Game.Roll(6);
         Assert.Equal(new[] { true, true, true, true }, Game.Marked(0));
 
-        Game.Place(2, 0, Game.Way(0, 8));
-        Game.Roll(3);
-        Game.Move(0, 0);
-        Assert.True(Game.InBase(2, 0));
-        Assert.Equal(0f, Game.Piece(2, 0).GetProgress());
-
-        Scenes.Run(5f);
-        Game.Roll(1);
-        Scenes.Run(5f);
-        Game.Place(0, 0, Game.Way(0, 53));
-        Game.Place(0, 1, Game.Way(0, 20));
-        Game.Roll(4);
-        Assert.Equal(new[] { false, true, false, false }, Game.Marked(0));
-        Game.Roll(3);
-        Game.Move(0, 0);
-        Assert.True(Game.AtEnd(0, 0));
-        Assert.Equal(0.25f, Game.Piece(0, 0).GetProgress());
+        CapturesToTheBaseAndReachesTheEndOnlyByExactCount(53, 3);
     }
 
     [Fact]
@@ -171,5 +140,28 @@ public class RulesTests
         Game.Move(0, 0);
         Assert.Same(Game.Way(0, 8), Game.Piece(2, 0).GetSpace());
         Assert.Same(Game.Way(0, 8), Game.Piece(0, 0).GetSpace());
+    }
+
+    /// <summary>Blue, to move, captures Green's piece 3 ahead; then, after Green's turn, a piece
+    /// at that path index overshoots the end by one more than the exact roll and is no move.</summary>
+    private static void CapturesToTheBaseAndReachesTheEndOnlyByExactCount(int index, int exact)
+    {
+        Game.Place(2, 0, Game.Way(0, 8));
+        Game.Roll(3);
+        Game.Move(0, 0);
+        Assert.True(Game.InBase(2, 0));
+        Assert.Equal(0f, Game.Piece(2, 0).GetProgress());
+
+        Scenes.Run(5f);
+        Game.Roll(1);
+        Scenes.Run(5f);
+        Game.Place(0, 0, Game.Way(0, index));
+        Game.Place(0, 1, Game.Way(0, 20));
+        Game.Roll(exact + 1);
+        Assert.Equal(new[] { false, true, false, false }, Game.Marked(0));
+        Game.Roll(exact);
+        Game.Move(0, 0);
+        Assert.True(Game.AtEnd(0, 0));
+        Assert.Equal(0.25f, Game.Piece(0, 0).GetProgress());
     }
 }
