@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// What the start shows of the screen and how it takes clicks: active objects by a unique name,
-/// their texts, and the names that can be clicked.
+/// their texts and pictures, and the names that can be clicked.
 /// </summary>
 public static class Display
 {
@@ -48,7 +48,8 @@ public static class Display
     }
 
     public static Dictionary<string, string> Texts() => Names()
-        .Select(p => (p.Key, text: p.Value.GetComponent<InputField>()?.text ?? p.Value.GetComponent<Text>()?.text))
+        .Select(p => (p.Key, text: p.Value.GetComponent<InputField>()?.text ?? p.Value.GetComponent<Text>()?.text
+            ?? (p.Value.GetComponent<Image>()?.sprite ?? p.Value.GetComponent<SpriteRenderer>()?.sprite)?.name))
         .Where(p => !string.IsNullOrEmpty(p.text))
         .ToDictionary(p => p.Key, p => p.text);
 

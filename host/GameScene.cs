@@ -29,7 +29,9 @@ public static partial class Scenes
         {
             Piece piece = Add<Piece>(colour, prefabs);
             piece.gameObject.AddComponent<SpriteRenderer>();
-            piece.checkMark = Add<SpriteRenderer>("Check", piece.transform, false).gameObject;
+            SpriteRenderer check = Add<SpriteRenderer>("Check", piece.transform, false);
+            check.sprite = Sprite("Check");
+            piece.checkMark = check.gameObject;
             return piece.gameObject;
         });
         game.victoryPrefab = Array.ConvertAll(new[] { 1, 2, 3, 4 }, place => Add<Animator>("Victory" + place, prefabs).gameObject);

@@ -30,22 +30,25 @@ public class GameTests
         Game.Start("SorryGerman", true, humans: 1);
         Scenes.Run(5f);
         Assert.True(Session.Shown("Ready"));
-        for (int turn = 0; turn < 30 && !(Game.Marked(0).Contains(true) && Game.Marked(0).Contains(false)); turn++)
+        string[] pieces = { "Blue1", "Blue2", "Blue3", "Blue4" };
+        string[] Marked() => pieces.Where(p => Display.Texts().ContainsKey(p + "Check")).ToArray();
+        for (int turn = 0; turn < 30 && Marked().Length is 0 or 4; turn++)
         {
-            if (Game.Marked(0).Contains(true)) Game.Move(0, System.Array.IndexOf(Game.Marked(0), true));
+            if (Display.Texts().ContainsKey("Check")) Engine.Click(Display.Names()["Check"].transform.parent.gameObject);
+            else if (Marked().Length > 0) Session.Click(Marked()[0]);
             for (int t = 0; t < 100 && !Session.Shown("Ready"); t++) Scenes.Run(1f);
             Session.Click("BlueDice");
             Scenes.Run(2f);
         }
-        int marked = System.Array.IndexOf(Game.Marked(0), true);
-        int unmarked = System.Array.IndexOf(Game.Marked(0), false);
-        Space before = Game.Piece(0, unmarked).GetSpace();
-        Game.Move(0, unmarked);
-        Assert.Same(before, Game.Piece(0, unmarked).GetSpace());
+        string marked = Marked()[0], unmarked = pieces.Except(Marked()).First();
+        Space before = Session.Find<Piece>(unmarked).GetSpace();
+        Session.Click(unmarked);
+        Scenes.Run(6f);
+        Assert.Same(before, Session.Find<Piece>(unmarked).GetSpace());
         Assert.Equal(0, Game.Player);
-        before = Game.Piece(0, marked).GetSpace();
-        Game.Move(0, marked, 0.2f);
-        Assert.NotSame(before, Game.Piece(0, marked).GetSpace());
+        before = Session.Find<Piece>(marked).GetSpace();
+        Session.Click(marked);
+        Assert.NotSame(before, Session.Find<Piece>(marked).GetSpace());
     }
 
     [Fact]
