@@ -97,10 +97,12 @@ public class Splash : MonoBehaviour {
     /// Reads the country code from the Android default locale; it only works on Android.
     /// </summary>
     public static string getCountry() {
-        AndroidJavaObject jo = (new AndroidJavaClass("java.util.Locale")).CallStatic<AndroidJavaObject>("getDefault");
-        string country = jo.Call<string>("getCountry");
+        using (AndroidJavaClass locale = new AndroidJavaClass("java.util.Locale"))
+        using (AndroidJavaObject jo = locale.CallStatic<AndroidJavaObject>("getDefault")) {
+            string country = jo.Call<string>("getCountry");
 
-        return country;
+            return country;
+        }
     }
 
     private void LoadLanguage(int index) {

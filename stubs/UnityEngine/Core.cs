@@ -164,11 +164,14 @@ namespace UnityEngine
 
     /// <summary>A device stand-in: java.util.Locale's default locale answers the region of the
     /// process's culture, "" when it has none.</summary>
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         protected readonly string className;
 
         public AndroidJavaObject(string className) { this.className = className; }
+
+        /// <summary>The stand-in holds no native reference, so there is nothing to release.</summary>
+        public void Dispose() { }
 
         public T Call<T>(string methodName)
         {
