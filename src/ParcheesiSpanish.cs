@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class ParcheesiSpanish : GameManager
@@ -13,96 +15,93 @@ public class ParcheesiSpanish : GameManager
         GameManager.toMoveOut = 5;
 
         // Crear los dados
-        float num = 0f;
-        float num2 = 0f;
         for (int i = 0; i < 4; i++)
         {
-            // num and num2 are both zero here, so all four dice spawn at the same point at z = -1
-            // and start hidden.
-            dice[i] = Instantiate(dicePrefab[i], new Vector3(-num2, num, -1f), Quaternion.identity, base.transform).GetComponent<Dice>();
-            dice[i].gameObject.SetActive(value: false);
+            // All four dice spawn at the same point at z = -1 and start hidden.
+            dice[i] = Instantiate(dicePrefab[i], new Vector3(0f, 0f, -1f), Quaternion.identity, transform).GetComponent<Dice>();
+            dice[i].gameObject.SetActive(false);
         }
 
         // Preparar casas
-        num = 0.76f;
+        float dist = 0.76f;
         // Base slots sit in a 2x2 grid per corner at 3.5 and 5 units times 0.76, e.g. 0.76 * 3.5 =
         // 2.66 and 0.76 * 5 = 3.8; the sign pair picks the corner.
-        allBases[2, 0] = new Space(num * 3.5f, (0f - num) * 3.5f, 0f, 0f);
-        allBases[2, 1] = new Space(num * 5f, (0f - num) * 3.5f, 0f, 0f);
-        allBases[2, 2] = new Space(num * 3.5f, (0f - num) * 5f, 0f, 0f);
-        allBases[2, 3] = new Space(num * 5f, (0f - num) * 5f, 0f, 0f);
-        allBases[3, 0] = new Space((0f - num) * 5f, (0f - num) * 3.5f, 0f, 0f);
-        allBases[3, 1] = new Space((0f - num) * 3.5f, (0f - num) * 3.5f, 0f, 0f);
-        allBases[3, 2] = new Space((0f - num) * 5f, (0f - num) * 5f, 0f, 0f);
-        allBases[3, 3] = new Space((0f - num) * 3.5f, (0f - num) * 5f, 0f, 0f);
-        allBases[0, 0] = new Space((0f - num) * 5f, num * 5f, 0f, 0f);
-        allBases[0, 1] = new Space((0f - num) * 3.5f, num * 5f, 0f, 0f);
-        allBases[0, 2] = new Space((0f - num) * 5f, num * 3.5f, 0f, 0f);
-        allBases[0, 3] = new Space((0f - num) * 3.5f, num * 3.5f, 0f, 0f);
-        allBases[1, 0] = new Space(num * 3.5f, num * 5f, 0f, 0f);
-        allBases[1, 1] = new Space(num * 5f, num * 5f, 0f, 0f);
-        allBases[1, 2] = new Space(num * 3.5f, num * 3.5f, 0f, 0f);
-        allBases[1, 3] = new Space(num * 5f, num * 3.5f, 0f, 0f);
+        allBases[2, 0] = new Space(dist * 3.5f, -dist * 3.5f);
+        allBases[2, 1] = new Space(dist * 5f, -dist * 3.5f);
+        allBases[2, 2] = new Space(dist * 3.5f, -dist * 5f);
+        allBases[2, 3] = new Space(dist * 5f, -dist * 5f);
+        allBases[3, 0] = new Space(-dist * 5f, -dist * 3.5f);
+        allBases[3, 1] = new Space(-dist * 3.5f, -dist * 3.5f);
+        allBases[3, 2] = new Space(-dist * 5f, -dist * 5f);
+        allBases[3, 3] = new Space(-dist * 3.5f, -dist * 5f);
+        allBases[0, 0] = new Space(-dist * 5f, dist * 5f);
+        allBases[0, 1] = new Space(-dist * 3.5f, dist * 5f);
+        allBases[0, 2] = new Space(-dist * 5f, dist * 3.5f);
+        allBases[0, 3] = new Space(-dist * 3.5f, dist * 3.5f);
+        allBases[1, 0] = new Space(dist * 3.5f, dist * 5f);
+        allBases[1, 1] = new Space(dist * 5f, dist * 5f);
+        allBases[1, 2] = new Space(dist * 3.5f, dist * 3.5f);
+        allBases[1, 3] = new Space(dist * 5f, dist * 3.5f);
 
         // Preparar casillas
-        num = 0.44f;
+        dist = 0.44f;
         // Each pass fills one square on each of the eight arms; indices 16, 33, 50 and 67 are left
         // out here and set below, giving 8 + 8 + 1 per quarter = 17, times 4 = 68.
         for (int j = 0; j < 8; j++)
         {
             // Every Space gets two positions, 2 and 3.2 units off the centre line times 0.44,
             // which appear to be the two slots used when two tokens share a square.
-            commonSpaces[j] = new Space((10.4f - (float)j) * num, 2f * num, (10.4f - (float)j) * num, 3.2f * num);
-            commonSpaces[j + 8] = new Space(2f * num, (3.4f + (float)j) * num, 3.2f * num, (3.4f + (float)j) * num);
-            commonSpaces[j + 17] = new Space((0f - num) * 2f, (10.4f - (float)j) * num, (0f - num) * 3.2f, (10.4f - (float)j) * num);
-            commonSpaces[j + 25] = new Space((0f - (3.4f + (float)j)) * num, 2f * num, (0f - (3.4f + (float)j)) * num, 3.2f * num);
-            commonSpaces[j + 34] = new Space((0f - (10.4f - (float)j)) * num, (0f - num) * 2f, (0f - (10.4f - (float)j)) * num, (0f - num) * 3.2f);
-            commonSpaces[j + 42] = new Space((0f - num) * 2f, (0f - (3.4f + (float)j)) * num, (0f - num) * 3.2f, (0f - (3.4f + (float)j)) * num);
-            commonSpaces[j + 51] = new Space(2f * num, (0f - (10.4f - (float)j)) * num, 3.2f * num, (0f - (10.4f - (float)j)) * num);
-            commonSpaces[j + 59] = new Space((3.4f + (float)j) * num, (0f - num) * 2f, (3.4f + (float)j) * num, (0f - num) * 3.2f);
+            commonSpaces[j] = new Space((10.4f - j) * dist, 2f * dist, (10.4f - j) * dist, 3.2f * dist);
+            commonSpaces[j + 8] = new Space(2f * dist, (3.4f + j) * dist, 3.2f * dist, (3.4f + j) * dist);
+            commonSpaces[j + 17] = new Space(-dist * 2f, (10.4f - j) * dist, -dist * 3.2f, (10.4f - j) * dist);
+            commonSpaces[j + 25] = new Space(-(3.4f + j) * dist, 2f * dist, -(3.4f + j) * dist, 3.2f * dist);
+            commonSpaces[j + 34] = new Space(-(10.4f - j) * dist, -dist * 2f, -(10.4f - j) * dist, -dist * 3.2f);
+            commonSpaces[j + 42] = new Space(-dist * 2f, -(3.4f + j) * dist, -dist * 3.2f, -(3.4f + j) * dist);
+            commonSpaces[j + 51] = new Space(2f * dist, -(10.4f - j) * dist, 3.2f * dist, -(10.4f - j) * dist);
+            commonSpaces[j + 59] = new Space((3.4f + j) * dist, -dist * 2f, (3.4f + j) * dist, -dist * 3.2f);
         }
-        commonSpaces[16] = new Space((0f - num) * 0.6f, 10.4f * num, 0.6f * num, 10.4f * num);
-        commonSpaces[33] = new Space(-10.4f * num, (0f - num) * 0.6f, -10.4f * num, 0.6f * num);
-        commonSpaces[50] = new Space(0.6f * num, -10.4f * num, (0f - num) * 0.6f, -10.4f * num);
-        commonSpaces[67] = new Space(10.4f * num, 0.6f * num, 10.4f * num, (0f - num) * 0.6f);
+        commonSpaces[16] = new Space(-dist * 0.6f, 10.4f * dist, 0.6f * dist, 10.4f * dist);
+        commonSpaces[33] = new Space(-10.4f * dist, -dist * 0.6f, -10.4f * dist, 0.6f * dist);
+        commonSpaces[50] = new Space(0.6f * dist, -10.4f * dist, -dist * 0.6f, -10.4f * dist);
+        commonSpaces[67] = new Space(10.4f * dist, 0.6f * dist, 10.4f * dist, -dist * 0.6f);
         // Twelve safe squares, three per quarter of 17 (4, 11, 16, then +17 each); CheckHit turns
         // a landing here into a blockade instead of a capture.
-        commonSpaces[4].isSafe = (commonSpaces[11].isSafe = (commonSpaces[16].isSafe = (commonSpaces[21].isSafe = (commonSpaces[28].isSafe = (commonSpaces[33].isSafe = (commonSpaces[38].isSafe = (commonSpaces[45].isSafe = (commonSpaces[50].isSafe = (commonSpaces[55].isSafe = (commonSpaces[62].isSafe = (commonSpaces[67].isSafe = true)))))))))));
+        commonSpaces[4].isSafe = commonSpaces[11].isSafe = commonSpaces[16].isSafe = commonSpaces[21].isSafe = commonSpaces[28].isSafe = commonSpaces[33].isSafe = commonSpaces[38].isSafe = commonSpaces[45].isSafe = commonSpaces[50].isSafe = commonSpaces[55].isSafe = commonSpaces[62].isSafe = commonSpaces[67].isSafe = true;
         // Home columns run inward from 9.4 to 3.4 units times 0.44 as k goes from 0 to 6.
         for (int k = 0; k < colorSpaces.GetLength(1); k++)
         {
-            colorSpaces[2, k] = new Space(0.6f * num, (0f - (9.4f - (float)k)) * num, (0f - num) * 0.6f, (0f - (9.4f - (float)k)) * num);
-            colorSpaces[3, k] = new Space((0f - (9.4f - (float)k)) * num, (0f - num) * 0.6f, (0f - (9.4f - (float)k)) * num, 0.6f * num);
-            colorSpaces[0, k] = new Space((0f - num) * 0.6f, (9.4f - (float)k) * num, 0.6f * num, (9.4f - (float)k) * num);
-            colorSpaces[1, k] = new Space((9.4f - (float)k) * num, 0.6f * num, (9.4f - (float)k) * num, (0f - num) * 0.6f);
+            colorSpaces[2, k] = new Space(0.6f * dist, -(9.4f - k) * dist, -dist * 0.6f, -(9.4f - k) * dist);
+            colorSpaces[3, k] = new Space(-(9.4f - k) * dist, -dist * 0.6f, -(9.4f - k) * dist, 0.6f * dist);
+            colorSpaces[0, k] = new Space(-dist * 0.6f, (9.4f - k) * dist, 0.6f * dist, (9.4f - k) * dist);
+            colorSpaces[1, k] = new Space((9.4f - k) * dist, 0.6f * dist, (9.4f - k) * dist, -dist * 0.6f);
         }
 
         // Preparar las salidas/puertas/cuevas
-        num = 0.45f;
-        num2 = 0.5f;
+        dist = 0.45f;
+        float spread = 0.5f;
         // Slot 3 is the single inner goal position; slots 0 to 2 lie one step further out, spread
-        // sideways by num2.
-        allEnds[1, 3] = new Space(num, 0f, 0f, 0f);
-        allEnds[1, 0] = new Space(num + num2, 0f - num2, 0f, 0f);
-        allEnds[1, 1] = new Space(num + num2, 0f, 0f, 0f);
-        allEnds[1, 2] = new Space(num + num2, num2, 0f, 0f);
-        allEnds[2, 3] = new Space(0f, 0f - num, 0f, 0f);
-        allEnds[2, 0] = new Space(0f - num2, 0f - num - num2, 0f, 0f);
-        allEnds[2, 1] = new Space(0f, 0f - num - num2, 0f, 0f);
-        allEnds[2, 2] = new Space(num2, 0f - num - num2, 0f, 0f);
-        allEnds[3, 3] = new Space((0f - num) * 1f, 0f, 0f, 0f);
-        allEnds[3, 0] = new Space((0f - num) - num2, num2, 0f, 0f);
-        allEnds[3, 1] = new Space((0f - num) - num2, 0f, 0f, 0f);
-        allEnds[3, 2] = new Space((0f - num) - num2, 0f - num2, 0f, 0f);
-        allEnds[0, 3] = new Space(0f, num, 0f, 0f);
-        allEnds[0, 0] = new Space(num2, num + num2, 0f, 0f);
-        allEnds[0, 1] = new Space(0f, num + num2, 0f, 0f);
-        allEnds[0, 2] = new Space(0f - num2, num + num2, 0f, 0f);
+        // sideways by spread.
+        allEnds[1, 3] = new Space(dist, 0f);
+        allEnds[1, 0] = new Space(dist + spread, -spread);
+        allEnds[1, 1] = new Space(dist + spread, 0f);
+        allEnds[1, 2] = new Space(dist + spread, spread);
+        allEnds[2, 3] = new Space(0f, -dist);
+        allEnds[2, 0] = new Space(-spread, -dist - spread);
+        allEnds[2, 1] = new Space(0f, -dist - spread);
+        allEnds[2, 2] = new Space(spread, -dist - spread);
+        allEnds[3, 3] = new Space(-dist, 0f);
+        allEnds[3, 0] = new Space(-dist - spread, spread);
+        allEnds[3, 1] = new Space(-dist - spread, 0f);
+        allEnds[3, 2] = new Space(-dist - spread, -spread);
+        allEnds[0, 3] = new Space(0f, dist);
+        allEnds[0, 0] = new Space(spread, dist + spread);
+        allEnds[0, 1] = new Space(0f, dist + spread);
+        allEnds[0, 2] = new Space(-spread, dist + spread);
 
         // Preparar recorridos
         for (int l = 0; l < 4; l++)
         {
-            ways[l] = new System.Collections.Generic.List<Space>();
+            ways[l] = new List<Space>();
         }
         // Each colour walks 64 ring squares from its own exit square: colour 1 from square 4,
         // colour 0 from 21, colour 3 from 38, colour 2 from 55, wrapping past 67 by the modulo,
@@ -118,24 +117,24 @@ public class ParcheesiSpanish : GameManager
         // index 70 is the last square before the goal.
         for (int n = 0; n < 4; n++)
         {
-            for (int num3 = 0; num3 < colorSpaces.GetLength(1); num3++)
+            for (int e = 0; e < colorSpaces.GetLength(1); e++)
             {
-                ways[n].Add(colorSpaces[n, num3]);
+                ways[n].Add(colorSpaces[n, e]);
             }
         }
 
         // Crear las fichas
-        for (int num4 = 0; num4 < 4; num4++)
+        for (int c = 0; c < 4; c++)
         {
-            for (int num5 = 0; num5 < 4; num5++)
+            for (int i = 0; i < 4; i++)
             {
-                allPieces[num4, num5] = Instantiate(piecePrefab[num4], Vector3.zero, Quaternion.identity, base.transform).GetComponent<Piece>();
-                allPieces[num4, num5].SetColor(num4);
+                allPieces[c, i] = Instantiate(piecePrefab[c], Vector3.zero, Quaternion.identity, transform).GetComponent<Piece>();
+                allPieces[c, i].SetColor(c);
                 // Height is staggered by colour and slot, e.g. colour 1 slot 2 gives 0.7 + 3 * 0.1
                 // = 1.0, which appears to set overlap order among tokens.
-                allPieces[num4, num5].SetSpace(allBases[num4, num5], 0.7f + (float)((num5 + num4) % 4) * 0.1f, 1.5f);
+                allPieces[c, i].SetSpace(allBases[c, i], 0.7f + (i + c) % 4 * 0.1f, 1.5f);
                 // Tokens of inactive colours are still created and placed, only hidden.
-                allPieces[num4, num5].gameObject.SetActive(GameManager.isActive[num4]);
+                allPieces[c, i].gameObject.SetActive(GameManager.isActive[c]);
             }
         }
     }
@@ -149,13 +148,13 @@ public class ParcheesiSpanish : GameManager
         result.CopyTo(currRoll, 0);
         checkingRoll = 0;
 
-        bool flag = true;
+        bool allSixes = true;
         for (int i = 0; i < result.Length; i++)
         {
-            // flag stays true only if every die shows 6.
+            // allSixes stays true only if every die shows 6.
             if (result[i] != 6)
             {
-                flag = false;
+                allSixes = false;
                 continue;
             }
             // When the player has no token left at home a 6 counts as 7; CheckAvailableMoves
@@ -164,13 +163,11 @@ public class ParcheesiSpanish : GameManager
             {
                 continue;
             }
-            int[] array = currRoll;
-            int num = i;
-            array[num] += 1;
+            currRoll[i] += 1;
             HUD.instance.ShowInfo(11, GameManager.colors[currentPlayer]);
         }
 
-        if (flag)
+        if (allSixes)
         {
             // additionalMoves counts consecutive all-six rolls; the third one exceeds 2 and ends
             // the turn with ThreeSixes instead of resolving the dice.
@@ -193,7 +190,7 @@ public class ParcheesiSpanish : GameManager
     /// Penalty for three straight sixes: the last moved token goes back home unless it is already
     /// in its home column.
     /// </summary>
-    private System.Collections.IEnumerator ThreeSixes()
+    private IEnumerator ThreeSixes()
     {
         checkingRoll = -1;
         // Path length minus index above 7 means the token is still on the ring, e.g. 71 - 63 = 8 >
@@ -227,7 +224,7 @@ public class ParcheesiSpanish : GameManager
     protected override bool CheckAvailableMoves()
     {
         UncheckAll();
-        int num = currRoll[checkingRoll];
+        int currentRoll = currRoll[checkingRoll];
         for (int i = 0; i < 4; i++)
         {
             Space space = allPieces[currentPlayer, i].GetSpace();
@@ -235,7 +232,7 @@ public class ParcheesiSpanish : GameManager
             // not blocked.
             if (space == allBases[currentPlayer, 0] || space == allBases[currentPlayer, 1] || space == allBases[currentPlayer, 2] || space == allBases[currentPlayer, 3])
             {
-                if (num == GameManager.toMoveOut && CanStart(currentPlayer))
+                if (currentRoll == GameManager.toMoveOut && CanStart(currentPlayer))
                 {
                     bool hit = GetPiece(ways[currentPlayer][0], everyColor: false) != null;
                     allPieces[currentPlayer, i].SetCheck(showCheck: true, hit, show: true, end: false, next: false);
@@ -262,13 +259,13 @@ public class ParcheesiSpanish : GameManager
             }
             HUD.instance.ShowInfo(7, GameManager.colors[currentPlayer]);
         }
-        else if (num == GameManager.toMoveOut)
+        else if (currentRoll == GameManager.toMoveOut)
         {
             HUD.instance.ShowInfo(8, GameManager.colors[currentPlayer]);
         }
 
         // Only allow the piece of unblock a blockade
-        if (num == 6 || num == 7)
+        if (currentRoll == 6 || currentRoll == 7)
         {
             if (allPieces[currentPlayer, 0].CanUnblock() || allPieces[currentPlayer, 1].CanUnblock() || allPieces[currentPlayer, 2].CanUnblock() || allPieces[currentPlayer, 3].CanUnblock())
             {
@@ -296,46 +293,46 @@ public class ParcheesiSpanish : GameManager
 
     /// <summary>
     /// Tests one token against the current die and marks it when legal; a space not on the path
-    /// leaves num at 0.
+    /// leaves pos at 0.
     /// </summary>
     private bool CanMakeMove(Piece p)
     {
-        int num = 0;
+        int pos = 0;
         for (int i = 0; i < ways[currentPlayer].Count; i++)
         {
             if (ways[currentPlayer][i] == p.GetSpace())
             {
-                num = i;
+                pos = i;
                 break;
             }
         }
         // Every square passed or landed on must be free of blockades, and a landing square held by
         // the same colour is barred unless it is safe, where the two would form a blockade.
-        if (num + currRoll[checkingRoll] < ways[currentPlayer].Count)
+        if (pos + currRoll[checkingRoll] < ways[currentPlayer].Count)
         {
             for (int j = 1; j <= currRoll[checkingRoll]; j++)
             {
-                if (ways[currentPlayer][j + num].isBlockade)
+                if (ways[currentPlayer][j + pos].isBlockade)
                 {
                     return false;
                 }
             }
-            Piece piece = GetPiece(ways[currentPlayer][num + currRoll[checkingRoll]]);
+            Piece piece = GetPiece(ways[currentPlayer][pos + currRoll[checkingRoll]]);
             if (piece != null && !piece.GetSpace().isSafe && piece.GetColor() == p.GetColor())
             {
                 return false;
             }
             // next is set when the target lies within numDice * 6 squares of the path end.
-            p.SetCheck(showCheck: true, hit: piece != null, show: false, end: false, next: num + currRoll[checkingRoll] >= ways[currentPlayer].Count - GameManager.numDice * 6);
+            p.SetCheck(showCheck: true, hit: piece != null, show: false, end: false, next: pos + currRoll[checkingRoll] >= ways[currentPlayer].Count - GameManager.numDice * 6);
             return true;
         }
         // An exact count onto the goal is allowed; here the blockade test skips the last step,
-        // since index num + roll is past the path.
-        if (num + currRoll[checkingRoll] == ways[currentPlayer].Count)
+        // since index pos + roll is past the path.
+        if (pos + currRoll[checkingRoll] == ways[currentPlayer].Count)
         {
             for (int k = 1; k < currRoll[checkingRoll]; k++)
             {
-                if (ways[currentPlayer][k + num].isBlockade)
+                if (ways[currentPlayer][k + pos].isBlockade)
                 {
                     return false;
                 }
@@ -349,25 +346,25 @@ public class ParcheesiSpanish : GameManager
 
     private bool CanStart(int player)
     {
-        int num = 0;
+        int count = 0;
         for (int i = 0; i < 4; i++)
         {
             // Counts the current player's tokens on the exit square: one of them there still
             // allows entry, otherwise a blockade there stops it.
             if (allPieces[currentPlayer, i].GetSpace() == ways[player][0])
             {
-                num++;
+                count++;
             }
         }
-        // num == 1 lets a token enter alongside one own token even though a blockade exists.
-        return num == 1 || !ways[player][0].isBlockade;
+        // count == 1 lets a token enter alongside one own token even though a blockade exists.
+        return count == 1 || !ways[player][0].isBlockade;
     }
 
     /// <summary>
     /// Carries out one move step by step, then applies the capture bonus (20 squares) or the goal
     /// bonus (10 squares).
     /// </summary>
-    public override System.Collections.IEnumerator Move(Piece p)
+    public override IEnumerator Move(Piece p)
     {
         UncheckAll();
         Space space = p.GetSpace();
@@ -378,7 +375,7 @@ public class ParcheesiSpanish : GameManager
             // square.
             CheckHit(ways[currentPlayer][0]);
             p.SetSpace(ways[currentPlayer][0], 1f, 1.5f);
-            p.SetProgress(0.25f / (float)ways[currentPlayer].Count);
+            p.SetProgress(0.25f / ways[currentPlayer].Count);
             GameManager.PlaySound(exitNestClip);
             yield return new WaitForSeconds(0.5f);
         }
@@ -434,12 +431,12 @@ public class ParcheesiSpanish : GameManager
                     yield return new WaitForSeconds(0.5f);
                     if (j < currRoll[checkingRoll])
                     {
-                        GameManager.PlaySound(endMoveClip[UnityEngine.Random.Range(0, endMoveClip.Length)]);
+                        GameManager.PlaySound(endMoveClip[Random.Range(0, endMoveClip.Length)]);
                         ways[currentPlayer][progress + j].isBlockade = false;
                     }
                     else
                     {
-                        p.SetProgress(0.25f * (float)(progress + j) / (float)ways[currentPlayer].Count);
+                        p.SetProgress(0.25f * (progress + j) / ways[currentPlayer].Count);
                         if (p.GetSpace().isSafe)
                         {
                             HUD.instance.ShowInfo(23, GameManager.colors[currentPlayer]);
@@ -530,8 +527,8 @@ public class ParcheesiSpanish : GameManager
             s.isBlockade = true;
             return;
         }
-        Piece piece2 = GetPiece(s);
-        if (!(piece2 != null))
+        Piece occupant = GetPiece(s);
+        if (occupant == null)
         {
             return;
         }
@@ -542,8 +539,8 @@ public class ParcheesiSpanish : GameManager
             GameManager.PlaySound(blockadeOnClip);
             return;
         }
-        piece2.SetSpace(GetFreeBase(piece2.GetColor()), 1f, 1.5f);
-        piece2.SetProgress(0f);
+        occupant.SetSpace(GetFreeBase(occupant.GetColor()), 1f, 1.5f);
+        occupant.SetProgress(0f);
         HUD.instance.ShowInfo(17, GameManager.colors[currentPlayer]);
         GameManager.PlaySound(captureClip);
         hitBonus = true;
