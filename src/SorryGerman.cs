@@ -40,17 +40,15 @@ public class SorryGerman : GameManager {
         // A piece leaves its base only on a roll of 6.
         GameManager.toMoveOut = 6;
 
-        float dist = 0.75f;
-        float posOffsetX = 0f, roll = 0.0f;
         for (int i = 0; i < 4; i++) {
             dice[i] = Instantiate(dicePrefab[i],
-                new Vector3(-roll, posOffsetX, -1f),
+                new Vector3(0f, 0f, -1f),
                 Quaternion.identity, this.transform).GetComponent<Dice>();
             dice[i].gameObject.SetActive(false);
         }
 
         // Board grid step in world units, 0.75, so the outer ring edge sits at 5 * 0.75 = 3.75.
-        dist = 750f / 1000f;
+        float dist = 0.75f;
 
         // Quarters 
         allBases[2, 0] = new Space(dist * 3.5f, -dist * 3.5f);
