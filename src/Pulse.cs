@@ -15,18 +15,18 @@ public class Pulse : MonoBehaviour
 
     private Vector3 defScale;
 
-    private SpriteRenderer img;
+    private SpriteRenderer spriteRenderer;
 
-    private Image img2;
+    private Image image;
 
     private Color defColor;
 
     private void Awake()
     {
-        img = GetComponent<SpriteRenderer>();
-        img2 = GetComponent<Image>();
-        defScale = base.transform.localScale;
-        defColor = ((img != null) ? img.color : img2.color);
+        spriteRenderer = GetComponent<SpriteRenderer>();
+        image = GetComponent<Image>();
+        defScale = transform.localScale;
+        defColor = spriteRenderer != null ? spriteRenderer.color : image.color;
     }
 
     private void OnEnable()
@@ -37,17 +37,17 @@ public class Pulse : MonoBehaviour
     private void Update()
     {
         timer += speed * Time.deltaTime;
-        base.transform.localScale = defScale + Vector3.one * (amplitude * Mathf.Sin(timer));
+        transform.localScale = defScale + Vector3.one * (amplitude * Mathf.Sin(timer));
         // Alpha swings between 0.25 and 1.75; values above 1 are clamped when drawn, so the sprite
         // stays opaque for more than half the cycle.
         defColor.a = 1f + 0.75f * Mathf.Sin(timer);
-        if (img != null)
+        if (spriteRenderer != null)
         {
-            img.color = defColor;
+            spriteRenderer.color = defColor;
         }
         else
         {
-            img2.color = defColor;
+            image.color = defColor;
         }
     }
 }
