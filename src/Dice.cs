@@ -45,15 +45,14 @@ public class Dice : MonoBehaviour
 				// The last child of the debug panel is skipped because it is not a DiceDebug (it
 				// is the panel's checkmark).
 				for (int j=0; j<debug[i].transform.childCount-1; j++) {
-					debug[i].transform.GetChild(j).GetComponent<DiceDebug>().SetNumDice(i);
+					debug[i].transform.GetChild(j).GetComponent<DiceDebug>().SetDiceIndex(i);
 				}
 			}
 		}
 	}
-	public void SetNextRoll(int dice, int roll)
+	public void SetNextRoll(int diceIndex, int roll)
 	{
-		nextRoll[dice]=roll;
-		return;
+		nextRoll[diceIndex]=roll;
 	}
 	public void ReadyForRoll()
 	{

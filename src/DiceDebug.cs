@@ -7,20 +7,19 @@ public class DiceDebug : MonoBehaviour
 {
 	public Transform checkmark;
 	private Dice d;
-	private int numDice;
+	private int diceIndex;
 	private void Awake()
 	{
 		d=GetComponentInParent<Dice>();
 	}
-	public void SetNumDice(int val)
+	public void SetDiceIndex(int val)
 	{
-		numDice=val;
-		return;
+		diceIndex=val;
 	}
 	private void OnMouseDown()
 	{
 		// The sibling index gives 0-based order, so the first child sets the value to 1.
-		d.SetNextRoll(numDice, transform.GetSiblingIndex() + 1);
+		d.SetNextRoll(diceIndex, transform.GetSiblingIndex() + 1);
 		checkmark.position=new Vector3(checkmark.position.x, transform.position.y, checkmark.position.z);
 	}
 }
