@@ -32,9 +32,9 @@ public static class LanguagePack {
             DeserializeLanguagePack(binaryReader, selectedLanguage);
             binaryReader.Close();
             currentLanguageID = selectedLanguage;
-        } catch (Exception i) {
+        } catch (Exception e) {
             Debug.Log("Error when loading lang pack!");
-            Debug.Log(i.StackTrace);
+            Debug.Log(e.StackTrace);
         }
     }
 
@@ -100,7 +100,7 @@ public static class LanguagePack {
     /// Translations are big-endian 16-bit characters prefixed by a character count, not a byte
     /// count.
     /// </summary>
-    private static string DeSerializeString2(BinaryReader dis) {
+    private static string DeSerializeUTF16String(BinaryReader dis) {
         int num = ReverseInt(dis.ReadInt32());
         Debug.Log("Length: " + num);
         string result = "";
@@ -140,20 +140,20 @@ public static class LanguagePack {
         // Every language block must be read through even when not selected, because blocks are
         // stored one after another.
         for (int lang = 0; lang < numLanguages; lang++) {
-            int length1 = ReverseInt(dis.ReadInt32());
-            // Skips a per-language header of length1 two-byte characters.
-            dis.ReadBytes(length1 * 2);
+            int headerLength = ReverseInt(dis.ReadInt32());
+            // Skips a per-language header of headerLength two-byte characters.
+            dis.ReadBytes(headerLength * 2);
 
             for (int id = 0; id < numStringIDs; id++) {
                 if (selectedLanguage == lang) {
-                    string translatedString = DeSerializeString2(dis);
+                    string translatedString = DeSerializeUTF16String(dis);
                     Debug.Log("Translated string: " + translatedString);
                     // A duplicate ID in the pack makes Add throw, which stops loading inside
                     // Create.
                     StringTranslations.Add(stringIDs[id], translatedString);
                 } else {
-                    int length2 = ReverseInt(dis.ReadInt32());
-                    dis.ReadBytes(length2 * 2);
+                    int stringLength = ReverseInt(dis.ReadInt32());
+                    dis.ReadBytes(stringLength * 2);
                 }
             }
             // Each language ends with a count of extra byte blocks that are skipped.
