@@ -79,8 +79,6 @@ public abstract class GameManager : MonoBehaviour
 			// Inactive players count as finished from the start, so turn rotation skips them;
 			// progress -1 marks them as absent.
 			finished[i]=!isActive[i];
-			// Inactive players count as finished from the start, so turn rotation skips them;
-			// progress -1 marks them as absent.
 			playerProgress[i]=isActive[i]?0f:-1f;
 			if (names[i]=="") {
 				names[i]=LanguagePack.GetTranslatedString("TID_PLAYER_" + i);
